@@ -46,7 +46,9 @@ namespace DesignPanel
             // rename and change events hooked below.
             m_theDesignerHost = ServiceContainer.GetService(typeof(IDesignerHost)) as IDesignerHost;
 
-            m_theMenuService = new DesignPanel.Service.MenuService(this);
+            // Built on the service container, which still answers the inner service's look-ups
+            // while the surface is being disposed.
+            m_theMenuService = new DesignPanel.Service.MenuService(ServiceContainer);
             // Each service must be registered before a root component is loaded, so that designers
             // created during load can find it.
             ServiceContainer.AddService(typeof(IMenuCommandService), m_theMenuService);
