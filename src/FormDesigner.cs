@@ -27,12 +27,17 @@ namespace DesignPanel
         }
 
         /// <summary>
-        /// Creates a new surface every time it is called and loads a Form or a UserControl as the
-        /// root component. Any unknown type leaves the surface created but not loaded.
+        /// Creates a new surface every time it is called, disposing the previous one with its view,
+        /// and loads a Form or a UserControl as the root component. Any unknown type leaves the
+        /// surface created but not loaded.
         /// </summary>
         public void InitSerface(DesignType type)
         {
             #region Create Surface
+            if (null != m_theDesignSurface)
+            {
+                m_theDesignSurface.Dispose();
+            }
             m_theDesignSurface = new DesignSurfaceEx();
 
             switch (type)
@@ -72,6 +77,10 @@ namespace DesignPanel
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (m_theDesignSurface != null))
+            {
+                m_theDesignSurface.Dispose();
             }
             base.Dispose(disposing);
         }

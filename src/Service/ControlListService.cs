@@ -18,8 +18,8 @@ namespace DesignPanel.Service
         private ToolBoxCtrl m_theListBox = null;
 
         /// <summary>
-        /// Until Toolbox is assigned, adds, selection changes and removals do nothing, and the item
-        /// and selection getters return null.
+        /// Until Toolbox is assigned, adds, selection changes, removals and refreshes do nothing, and
+        /// the item and selection getters return null.
         /// </summary>
         public ControlListService()
         {
@@ -163,6 +163,11 @@ namespace DesignPanel.Service
 
         public void Refresh()
         {
+            if (null == Toolbox)
+            {
+                return;
+            }
+
             ((Control)Toolbox).Refresh();
         }
 
