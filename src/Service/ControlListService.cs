@@ -168,7 +168,7 @@ namespace DesignPanel.Service
                 return;
             }
 
-            ((Control)Toolbox).Refresh();
+            Toolbox.Refresh();
         }
 
         public void RemoveCreator(string format, IDesignerHost host)

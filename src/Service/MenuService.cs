@@ -78,8 +78,7 @@ namespace DesignPanel.Service
         {
             if (OnContextMenu != null)
             {
-                System.Drawing.Point pt = new Point(x, y);
-                OnContextMenu(pt);
+                OnContextMenu(new Point(x, y));
             }
         }
 
